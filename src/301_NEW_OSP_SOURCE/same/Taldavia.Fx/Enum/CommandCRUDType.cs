@@ -1,0 +1,11 @@
+namespace Taldavia.Fx.Enum
+{
+    public enum CommandCRUDType
+    {
+        Select,
+        Insert,
+        Update,
+        Delete,
+        Modify
+    }
+}

@@ -1,0 +1,20 @@
+-- 인사관리 (InSaGiBonMap) 테이블
+CREATE TABLE IF NOT EXISTS InSaGiBon (emplno VARCHAR(10) PRIMARY KEY, seongmyeong VARCHAR(50), buseo VARCHAR(50), jikgeup VARCHAR(50), ipsail VARCHAR(8));
+CREATE TABLE IF NOT EXISTS SangHun (emplno VARCHAR(10), seq INT, sanghunil VARCHAR(8), naeyong VARCHAR(200), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS JingBeol (emplno VARCHAR(10), seq INT, jingbeolil VARCHAR(8), naeyong VARCHAR(200), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS GaJok (emplno VARCHAR(10), seq INT, gwangye VARCHAR(20), seongmyeong VARCHAR(50), saengnyeonwoil VARCHAR(8), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS InJeokBoHun (emplno VARCHAR(10), seq INT, bohungubun VARCHAR(50), bohunbeonho VARCHAR(30), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS ByeongYeok (emplno VARCHAR(10), seq INT, gunbyeol VARCHAR(20), gyegeup VARCHAR(20), ipdaeil VARCHAR(8), jeondaeil VARCHAR(8), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS JeongDang (emplno VARCHAR(10), seq INT, danchemyeong VARCHAR(100), jikwi VARCHAR(50), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS DongHoHoi (emplno VARCHAR(10), seq INT, donghohoimyeong VARCHAR(100), gaipil VARCHAR(8), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS JaGyeokMyeonHeo (emplno VARCHAR(10), seq INT, jagyeokmyeong VARCHAR(100), myeonheobeonho VARCHAR(30), chwideukil VARCHAR(8), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS GyoYuk (emplno VARCHAR(10), seq INT, gyoyukmyeong VARCHAR(100), gigwan VARCHAR(100), sijakil VARCHAR(8), jongryoil VARCHAR(8), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS HakRyeok (emplno VARCHAR(10), seq INT, hakgyomyeong VARCHAR(100), jeongong VARCHAR(100), joleopil VARCHAR(8), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS OiGukEo (emplno VARCHAR(10), seq INT, eoneo VARCHAR(30), siheom VARCHAR(50), jeomsu VARCHAR(10), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS OiGukSiChal (emplno VARCHAR(10), seq INT, gukga VARCHAR(50), mokjeok VARCHAR(200), sijakil VARCHAR(8), jongryoil VARCHAR(8), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS GyeongRyeok (emplno VARCHAR(10), seq INT, hoesamyeong VARCHAR(100), jikwi VARCHAR(50), sijakil VARCHAR(8), jongryoil VARCHAR(8), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS JiIn (emplno VARCHAR(10), seq INT, seongmyeong VARCHAR(50), gwangye VARCHAR(20), yeollakcheo VARCHAR(30), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS HakWi (emplno VARCHAR(10), seq INT, hakwimyeong VARCHAR(50), nonmunjemok VARCHAR(200), chwideukil VARCHAR(8), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS YeonGu (emplno VARCHAR(10), seq INT, jemok VARCHAR(200), balpyoil VARCHAR(8), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS SuRyeon (emplno VARCHAR(10), seq INT, gwajeong VARCHAR(50), sijakil VARCHAR(8), jongryoil VARCHAR(8), PRIMARY KEY (emplno, seq));
+CREATE TABLE IF NOT EXISTS JoHap (emplno VARCHAR(10), seq INT, gaipil VARCHAR(8), talteoil VARCHAR(8), PRIMARY KEY (emplno, seq));
