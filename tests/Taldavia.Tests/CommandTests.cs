@@ -39,6 +39,11 @@ namespace Taldavia.Tests
             DsResponse dsRes = dsReq.SelectCommand();
 
             Assert.Equal("홍길동", dsRes.Tables["TestMap.getTest"].Rows[0]["name"]);
+
+            Db.Scalar("INSERT INTO tb_test (id, name) VALUES (2, '김철수')");
+            DataTable dt = Request("TestMap.getTest", new Hashtable { { "id", 1 } }, new Hashtable { { "id", 2 } }).SelectCommand().Tables["TestMap.getTest"];
+
+            Assert.Equal(new object[] { "홍길동", "김철수" }, new[] { dt.Rows[0]["name"], dt.Rows[1]["name"] });
         }
 
         [Fact]

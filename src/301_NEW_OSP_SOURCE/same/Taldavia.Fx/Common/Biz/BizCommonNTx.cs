@@ -21,7 +21,7 @@ namespace Taldavia.Common.Biz
         /// <summary>
         /// DB 통신모드에 따라서 자동으로 처리
         /// Text : 행의 commandId 로 SqlMap 문장 실행, StoredProcedure : commandText 프로시저를 행마다 호출
-        /// 행의 항목은 이름으로 파라메터 바인딩, Select 만 결과 테이블을 채움
+        /// 행의 항목은 이름으로 파라메터 바인딩, Select 만 결과 테이블을 채움 (같은 이름이면 한 테이블에 이어 채움)
         /// </summary>
         public DsResponse CommonTrn(DsRequest dsReq)
         {
@@ -48,7 +48,8 @@ namespace Taldavia.Common.Biz
 
                             if(dsReq.commandCRUDType == CommandCRUDType.Select)
                             {
-                                new MySqlDataAdapter(cmd).Fill(dsRes.Tables.Add(isProc ? dsReq.commandText : commandId));
+                                string tableName = isProc ? dsReq.commandText : commandId;
+                                new MySqlDataAdapter(cmd).Fill(dsRes.Tables[tableName] ?? dsRes.Tables.Add(tableName));
                             }
                             else
                             {
