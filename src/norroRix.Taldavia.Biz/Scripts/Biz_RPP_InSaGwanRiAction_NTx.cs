@@ -204,7 +204,6 @@ namespace Taldavia.ERP.Biz
 				dsReq.commandId		= "reqGetInSaJeongBo";
 				dsReq.lhtParam		= lhtParam;
 				
-				dsRes				= new DsResponse();
 				dsRes				= dsReq.SelectCommand();
 				
 				return dsRes;
